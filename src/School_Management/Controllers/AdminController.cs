@@ -1,0 +1,690 @@
+using Management_Entity.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+
+
+namespace School_Management.Controllers
+{
+   
+    public class AdminController : Controller
+    {
+        public IStudentData<Student> Idata;
+        Management_Entity.Models.StudentsEntities17 Std = new Management_Entity.Models.StudentsEntities17();
+        public AdminController(IStudentData<Student> StudentData) {
+            this.Idata = StudentData;
+                }
+
+        public JsonResult CheckUserName()
+        {
+            string userName = Request["Username"];
+            List<Student> persons = new List<Student> ();
+            persons = Std.Students.Where(x => x.Username.Equals(userName)).ToList();
+       
+            
+            if (persons.Count != 0)
+            {
+               
+                return Json(true, JsonRequestBehavior.AllowGet);
+            }
+            else
+            {
+               
+                return Json(false, JsonRequestBehavior.AllowGet);
+            }
+
+        }
+
+        public JsonResult CheckUserName_T()
+        {
+            string userName = Request["Student_Username"];
+            List<Teacher> persons = new List<Teacher>();
+            persons = Std.Teachers.Where(x => x.Username.Equals(userName)).ToList();
+
+            
+            if (persons.Count != 0)
+            {
+
+                return Json(true, JsonRequestBehavior.AllowGet);
+            }
+            else
+            {
+
+                return Json(false, JsonRequestBehavior.AllowGet);
+            }
+
+        }
+
+        public ActionResult Student()
+        {
+
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+
+
+        }
+       
+        public ActionResult Add_Std()
+        {
+
+
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    Management_Entity.Models.Student std = new Management_Entity.Models.Student();
+                    std.Username = Request["Username"];
+                    std.F_name = Request["F_name"];
+                    std.L_name = Request["L_name"];
+                    std.Password = Request["Password"];
+                    std.Class = Request["Class"];
+
+
+
+                    std.CPassword = Request["CPassword"];
+
+                    Idata.ADD_Std(std);
+
+                    return RedirectToAction("../Admin/Student");
+                }
+                else
+                {
+                    return RedirectToAction("../Home/Index");
+                }
+
+
+            }
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+  
+        public ActionResult Student_Account()
+        {
+
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+
+
+        }
+        public ActionResult Fee()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult Add_Stdfee()
+        {
+
+
+
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult Add_Fee()
+        {
+            Management_Entity.Models.Student std = new Management_Entity.Models.Student(); 
+            Management_Entity.Models.Fee x = new Management_Entity.Models.Fee();
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    try
+                    {
+                        string s = Request["rb"];
+                    
+                        string username = Request["Username"];
+                        string date = Request["datepicker"];
+                        DateTime d = Convert.ToDateTime(date);
+                    
+                        Std.Students.Where(a => a.Username.Equals(username));
+
+                        x.Student_Username = username;
+                        x.Date = d;
+                        x.Fee1 = s;
+                        Std.Fees.Add(x);
+
+                        Std.SaveChanges();
+ 
+
+
+
+
+                        return View("Student");
+                    }
+
+                    catch (Exception ex)
+                    {
+                        throw ex;
+                    }
+
+
+                }
+                else
+                {
+                    return RedirectToAction("../Home/Index");
+                }
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult View_Fee()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    string username = Request["Username"];
+                    string month = Request["Month"];
+
+                    int m = Convert.ToInt32(month);
+                    var f = Std.Fees.Where(x => x.Date.Month == m && x.Student_Username == username).ToList();
+
+                    return View(f);
+                }
+                return RedirectToAction("../Home/Index");
+            }
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult ViewStd_Fee()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult All_Students()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                  
+                    ViewBag.student= Idata.All_Std();
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult View_All_Std()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    ViewBag.student = Std.Fees.ToList();
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult Std_Attendence()
+        {
+
+
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult View_Attendence()
+        {
+            
+                string username = Request["Username"];
+                string date = Request["datepicker"];
+                DateTime d = Convert.ToDateTime(date);
+
+
+                try
+                {
+                    var list = Std.Attendences.Where(x => x.Date == d || x.Std_username == username).ToList();
+                    if (Session["User"] != null)
+                    {
+                        Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                        if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                        {
+                            return View(list);
+
+
+                        }
+                        return RedirectToAction("../Home/Index");
+                    }
+
+                    else
+                    {
+                        return RedirectToAction("../Home/Index");
+                    }
+
+                }
+
+                catch (Exception ex)
+                {
+                    throw ex;
+                }
+
+        }
+        // Teacher Works goes down here :)
+        
+        public ActionResult Teacher()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+            
+        }
+        public ActionResult Teacher_Account()
+        {
+
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+
+
+        }
+        public ActionResult Add_Teacher()
+        {
+            Management_Entity.Models.Teacher std = new Management_Entity.Models.Teacher();
+            std.Username = Request["username"];
+            std.Fname = Request["fname"];
+            std.Lname = Request["lname"];
+
+
+
+           
+            std.Password = Request["teacherpass"];
+
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    
+                    Idata.ADD_Teacher(std);
+
+                    return View("Teacher");
+                }
+                else
+                {
+                    return RedirectToAction("../Home/Index");
+                }
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult Add_Salary()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult Save_Salary()
+        {
+           
+
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    try
+                    {
+                        Management_Entity.Models.Salary salry = new Management_Entity.Models.Salary();
+                        string s = Request["rb"];
+
+
+                        string username = Request["Username"];
+                        string date = Request["datepicker"];
+                        DateTime d = Convert.ToDateTime(date);
+
+
+                        Std.Teachers.Where(a => a.Username.Equals(username));
+
+                        salry.T_Username = username;
+                        salry.Date = d;
+                        salry.Salary1 = s;
+                        Std.Salaries.Add(salry);
+
+                        Std.SaveChanges();
+
+
+
+
+                        return View("Salary");
+                    }
+
+                    catch (Exception ex)
+                    {
+                        throw ex;
+                    }
+                }
+                else
+                {
+                    return RedirectToAction("../Home/Index");
+                }
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+
+        public ActionResult View_Salary()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+
+        }
+        public ActionResult Salary_View()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    string username = Request["Username"];
+                    string month = Request["Month"];
+
+                    
+                    int m = Convert.ToInt32(month);
+                    try
+                    {
+                        var s = Std.Salaries.Where(x => x.Date.Month == m && x.T_Username == username).ToList();
+                        return View(s);
+                        
+                       
+                        
+                    }
+
+                    catch (Exception ex)
+                    {
+                        throw ex;
+                    }
+                }
+               
+                else
+                {
+                    return RedirectToAction("../Home/Index");
+                }
+            }
+            
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }    
+        }
+        public ActionResult All_Teachers()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    ViewBag.student = Idata.All_Teachers();
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult View_All_Salaries()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    try
+                    {
+
+                        ViewBag.student = Std.Salaries.ToList();
+                        return View();
+                    }
+                    catch (Exception ex)
+                    {
+                        throw ex;
+                    }
+                   
+                }
+                return RedirectToAction("../Home/Index");
+            }
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+
+
+
+        }
+        public ActionResult Index()
+        {
+            return View();
+        }
+
+        public ActionResult Admin_Page()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult Salary()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+
+        public ActionResult T_Attendence()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    return View();
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+        public ActionResult View_TAttendence()
+        {
+            if (Session["User"] != null)
+            {
+                Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
+                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                {
+                    string username = Request["Username"];
+                    string date = Request["datepicker"];
+                    DateTime d = Convert.ToDateTime(date);
+
+
+                    try
+                    {
+                        var s = Std.T_Attendence.Where(x => x.Date == d || x.T_Username == username).ToList();
+                        return View(s);
+                    }
+
+                    catch (Exception ex)
+                    {
+                        throw ex;
+                    }
+                }
+                return RedirectToAction("../Home/Index");
+            }
+
+            else
+            {
+                return RedirectToAction("../Home/Index");
+            }
+        }
+
+    }
+}
