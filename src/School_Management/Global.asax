@@ -1,0 +1,1 @@
+<%@ Application Inherits="School_Management.MvcApplication" Language="C#" %>
