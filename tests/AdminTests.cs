@@ -44,6 +44,72 @@ public class AdminTests
         Assert.Contains("href=\"/Admin/Salary\"", await SignIn());
     }
 
+    [Fact]
+    public async Task StudentsAreAddedListedAndChecked()
+    {
+        await SignIn();
+        foreach (var name in new[] { Run + "a", Run + "b" })
+            await Post("Admin/Add_Std", "Username", name, "F_name", "Ann", "L_name", "Lee", "Password", "pw", "CPassword", "pw", "Class", "5");
+        var all = await Get("Admin/All_Students");
+        Assert.Contains(Row(Run + "a", "Ann", "Lee", "5"), all);
+        Assert.Contains(Row(Run + "b", "Ann", "Lee", "5"), all);
+        Assert.Equal("true", await Get("Admin/CheckUserName?Username=" + Run + "a"));
+        Assert.Equal("false", await Get("Admin/CheckUserName?Username=" + Run + "c"));
+    }
+
+    [Fact]
+    public async Task StudentWithAnotherConfirmPasswordIsNotStored()
+    {
+        await SignIn();
+        Assert.Contains("Validation failed", await Post("Admin/Add_Std", "Username", Run + "x", "F_name", "Ann", "L_name", "Lee",
+            "Password", "pw", "CPassword", "other", "Class", "5"));
+        Assert.Equal("false", await Get("Admin/CheckUserName?Username=" + Run + "x"));
+    }
+
+    [Fact]
+    public async Task TeachersAreAddedListedAndChecked()
+    {
+        await SignIn();
+        foreach (var name in new[] { Run + "a", Run + "b" })
+            await Post("Admin/Add_Teacher", "username", name, "fname", "Tom", "lname", "Hu", "teacherpass", "pw");
+        var all = await Get("Admin/All_Teachers");
+        Assert.Contains(Row(Run + "a", "Tom", "Hu"), all);
+        Assert.Contains(Row(Run + "b", "Tom", "Hu"), all);
+        Assert.Equal("true", await Get("Admin/CheckUserName_T?Student_Username=" + Run + "a"));
+        Assert.Equal("false", await Get("Admin/CheckUserName_T?Student_Username=" + Run + "c"));
+    }
+
+    [Theory]
+    [InlineData("Add_Fee", "View_Fee", "View_All_Std")]
+    [InlineData("Save_Salary", "Salary_View", "View_All_Salaries")]
+    public async Task PaymentsComeBackByMonthAndAll(string save, string month, string all)
+    {
+        await SignIn();
+        await Post("Admin/" + save, "Username", Run, "rb", "Paid", "datepicker", "2026-03-05");
+        await Post("Admin/" + save, "Username", Run, "rb", "Unpaid", "datepicker", "2026-04-05");
+        var march = await Post("Admin/" + month, "Username", Run, "Month", "3");
+        Assert.Contains(Row("2026-03-05", "Paid"), march);
+        Assert.DoesNotContain("2026-04-05", march);
+        var every = await Get("Admin/" + all);
+        Assert.Contains(Row(Run, "2026-03-05", "Paid"), every);
+        Assert.Contains(Row(Run, "2026-04-05", "Unpaid"), every);
+    }
+
+    [Theory]
+    [InlineData("Attendences", "View_Attendence")]
+    [InlineData("T_Attendence", "View_TAttendence")]
+    public async Task AttendanceShowsRowsOfThatDateOrUser(string table, string action)
+    {
+        foreach (var (user, day) in new[] { ("a", 0), ("b", 0), ("a", 1), ("b", 1) })
+            Sql($".param set @u {Run + user}\n.param set @d '{Date(day)} 00:00:00'\nINSERT INTO {table} VALUES(NULL, @u, 'P', @d);\n");
+        await SignIn();
+        var page = await Post("Admin/" + action, "Username", Run + "a", "datepicker", Date(0));
+        Assert.Contains(Row(Run + "a", Date(0), "P"), page);
+        Assert.Contains(Row(Run + "b", Date(0), "P"), page);
+        Assert.Contains(Row(Run + "a", Date(1), "P"), page);
+        Assert.DoesNotContain(Row(Run + "b", Date(1)), page);
+    }
+
     static void Sql(string script)
     {
         var sqlite = Process.Start(new ProcessStartInfo("sqlite3", Environment.GetEnvironmentVariable("SCHOOL_DB")) { RedirectStandardInput = true });
