@@ -10,5 +10,5 @@ trap 'kill $(jobs -p) 2>/dev/null' EXIT
 fastcgi-mono-server4 /applications=/:$site/ /socket=tcp:127.0.0.1:9000 &
 nginx -c "$PWD/nginx.conf" -p /tmp/school_nginx/ &
 [ "$1" = test ] || { wait; exit; }
-until curl -s -o /dev/null http://127.0.0.1:8080/; do sleep 1; done
+for i in {1..60}; do curl -sf -o /dev/null http://127.0.0.1:8080/ && break; sleep 1; done
 SCHOOL_DB=$site/App_Data/School.db dotnet test tests
