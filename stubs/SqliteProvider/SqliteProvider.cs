@@ -70,8 +70,6 @@ namespace Stubs.Sqlite
                     return "SELECT * FROM " + From(f.Input) + " WHERE " + E(f.Predicate);
                 case DbLimitExpression l:
                     return "SELECT * FROM (" + E(l.Argument) + ") LIMIT " + E(l.Limit);
-                case DbScanExpression s:
-                    return "SELECT * FROM " + Q(s.Target.Name);
                 case DbPropertyExpression p:
                     return E(p.Instance) + "." + Q(p.Property.Name);
                 case DbVariableReferenceExpression v:
@@ -90,8 +88,6 @@ namespace Stubs.Sqlite
                     return "(" + E(a.Left) + " AND " + E(a.Right) + ")";
                 case DbOrExpression o:
                     return "(" + E(o.Left) + " OR " + E(o.Right) + ")";
-                case DbNotExpression n:
-                    return "(NOT " + E(n.Argument) + ")";
                 case DbIsNullExpression n:
                     return "(" + E(n.Argument) + " IS NULL)";
                 case DbFunctionExpression f when f.Function.FullName == "Edm.Month":
