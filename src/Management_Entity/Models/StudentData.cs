@@ -7,14 +7,14 @@ namespace Management_Entity.Models
 {
     public class StudentData : IStudentData<Student>
     {
-        private StudentsEntities17 Std = new StudentsEntities17();
+        private StudentsEntities17 db = new StudentsEntities17();
 
         public void ADD_Std(object obj)
         {
             try
             {
-                Std.Students.Add((Student)obj);
-                Std.SaveChanges();
+                db.Students.Add((Student)obj);
+                db.SaveChanges();
             }
             catch (Exception m)
             {
@@ -25,18 +25,18 @@ namespace Management_Entity.Models
 
         public List<Student> All_Std()
         {
-            return Std.Students.ToList();
+            return db.Students.ToList();
         }
 
         public void ADD_Teacher(object obj)
         {
-            Std.Teachers.Add((Teacher)obj);
-            Std.SaveChanges();
+            db.Teachers.Add((Teacher)obj);
+            db.SaveChanges();
         }
 
         public List<Teacher> All_Teachers()
         {
-            return Std.Teachers.ToList();
+            return db.Teachers.ToList();
         }
     }
 }

@@ -12,7 +12,7 @@ namespace School_Management.Controllers
     public class AdminController : Controller
     {
         public IStudentData<Student> Idata;
-        Management_Entity.Models.StudentsEntities17 Std = new Management_Entity.Models.StudentsEntities17();
+        Management_Entity.Models.StudentsEntities17 db = new Management_Entity.Models.StudentsEntities17();
         public AdminController(IStudentData<Student> StudentData) {
             this.Idata = StudentData;
                 }
@@ -21,7 +21,7 @@ namespace School_Management.Controllers
         {
             string userName = Request["Username"];
             List<Student> persons = new List<Student> ();
-            persons = Std.Students.Where(x => x.Username.Equals(userName)).ToList();
+            persons = db.Students.Where(x => x.Username.Equals(userName)).ToList();
        
             
             if (persons.Count != 0)
@@ -41,7 +41,7 @@ namespace School_Management.Controllers
         {
             string userName = Request["Student_Username"];
             List<Teacher> persons = new List<Teacher>();
-            persons = Std.Teachers.Where(x => x.Username.Equals(userName)).ToList();
+            persons = db.Teachers.Where(x => x.Username.Equals(userName)).ToList();
 
             
             if (persons.Count != 0)
@@ -189,14 +189,14 @@ namespace School_Management.Controllers
                         string date = Request["datepicker"];
                         DateTime d = Convert.ToDateTime(date);
                     
-                        Std.Students.Where(a => a.Username.Equals(username));
+                        db.Students.Where(a => a.Username.Equals(username));
 
                         x.Student_Username = username;
                         x.Date = d;
                         x.Fee1 = s;
-                        Std.Fees.Add(x);
+                        db.Fees.Add(x);
 
-                        Std.SaveChanges();
+                        db.SaveChanges();
  
 
 
@@ -234,7 +234,7 @@ namespace School_Management.Controllers
                     string month = Request["Month"];
 
                     int m = Convert.ToInt32(month);
-                    var f = Std.Fees.Where(x => x.Date.Month == m && x.Student_Username == username).ToList();
+                    var f = db.Fees.Where(x => x.Date.Month == m && x.Student_Username == username).ToList();
 
                     return View(f);
                 }
@@ -286,7 +286,7 @@ namespace School_Management.Controllers
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
                 if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
                 {
-                    ViewBag.student = Std.Fees.ToList();
+                    ViewBag.student = db.Fees.ToList();
                     return View();
                 }
                 return RedirectToAction("../Home/Index");
@@ -325,7 +325,7 @@ namespace School_Management.Controllers
 
                 try
                 {
-                    var list = Std.Attendences.Where(x => x.Date == d || x.Std_username == username).ToList();
+                    var list = db.Attendences.Where(x => x.Date == d || x.Std_username == username).ToList();
                     if (Session["User"] != null)
                     {
                         Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
@@ -461,14 +461,14 @@ namespace School_Management.Controllers
                         DateTime d = Convert.ToDateTime(date);
 
 
-                        Std.Teachers.Where(a => a.Username.Equals(username));
+                        db.Teachers.Where(a => a.Username.Equals(username));
 
                         salry.T_Username = username;
                         salry.Date = d;
                         salry.Salary1 = s;
-                        Std.Salaries.Add(salry);
+                        db.Salaries.Add(salry);
 
-                        Std.SaveChanges();
+                        db.SaveChanges();
 
 
 
@@ -526,7 +526,7 @@ namespace School_Management.Controllers
                     int m = Convert.ToInt32(month);
                     try
                     {
-                        var s = Std.Salaries.Where(x => x.Date.Month == m && x.T_Username == username).ToList();
+                        var s = db.Salaries.Where(x => x.Date.Month == m && x.T_Username == username).ToList();
                         return View(s);
                         
                        
@@ -578,7 +578,7 @@ namespace School_Management.Controllers
                     try
                     {
 
-                        ViewBag.student = Std.Salaries.ToList();
+                        ViewBag.student = db.Salaries.ToList();
                         return View();
                     }
                     catch (Exception ex)
@@ -668,7 +668,7 @@ namespace School_Management.Controllers
 
                     try
                     {
-                        var s = Std.T_Attendence.Where(x => x.Date == d || x.T_Username == username).ToList();
+                        var s = db.T_Attendence.Where(x => x.Date == d || x.T_Username == username).ToList();
                         return View(s);
                     }
 
