@@ -20,8 +20,7 @@ namespace School_Management.Controllers
         public JsonResult CheckUserName()
         {
             string userName = Request["Username"];
-            List<Student> persons = new List<Student> ();
-            persons = db.Students.Where(x => x.Username.Equals(userName)).ToList();
+            List<Student> persons = db.Students.Where(x => x.Username.Equals(userName)).ToList();
        
             
             if (persons.Count != 0)
@@ -40,8 +39,7 @@ namespace School_Management.Controllers
         public JsonResult CheckUserName_T()
         {
             string userName = Request["Student_Username"];
-            List<Teacher> persons = new List<Teacher>();
-            persons = db.Teachers.Where(x => x.Username.Equals(userName)).ToList();
+            List<Teacher> persons = db.Teachers.Where(x => x.Username.Equals(userName)).ToList();
 
             
             if (persons.Count != 0)
@@ -174,8 +172,7 @@ namespace School_Management.Controllers
         }
         public ActionResult Add_Fee()
         {
-            Management_Entity.Models.Student std = new Management_Entity.Models.Student(); 
-            Management_Entity.Models.Fee x = new Management_Entity.Models.Fee();
+            Management_Entity.Models.Fee fee = new Management_Entity.Models.Fee();
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
@@ -191,10 +188,10 @@ namespace School_Management.Controllers
                     
                         db.Students.Where(a => a.Username.Equals(username));
 
-                        x.Student_Username = username;
-                        x.Date = d;
-                        x.Fee1 = s;
-                        db.Fees.Add(x);
+                        fee.Student_Username = username;
+                        fee.Date = d;
+                        fee.Fee1 = s;
+                        db.Fees.Add(fee);
 
                         db.SaveChanges();
  
@@ -393,15 +390,15 @@ namespace School_Management.Controllers
         }
         public ActionResult Add_Teacher()
         {
-            Management_Entity.Models.Teacher std = new Management_Entity.Models.Teacher();
-            std.Username = Request["username"];
-            std.Fname = Request["fname"];
-            std.Lname = Request["lname"];
+            Management_Entity.Models.Teacher teacher = new Management_Entity.Models.Teacher();
+            teacher.Username = Request["username"];
+            teacher.Fname = Request["fname"];
+            teacher.Lname = Request["lname"];
 
 
 
            
-            std.Password = Request["teacherpass"];
+            teacher.Password = Request["teacherpass"];
 
             if (Session["User"] != null)
             {
@@ -409,7 +406,7 @@ namespace School_Management.Controllers
                 if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
                 {
                     
-                    Idata.ADD_Teacher(std);
+                    Idata.ADD_Teacher(teacher);
 
                     return View("Teacher");
                 }
@@ -452,7 +449,7 @@ namespace School_Management.Controllers
                 {
                     try
                     {
-                        Management_Entity.Models.Salary salry = new Management_Entity.Models.Salary();
+                        Management_Entity.Models.Salary salary = new Management_Entity.Models.Salary();
                         string s = Request["rb"];
 
 
@@ -463,10 +460,10 @@ namespace School_Management.Controllers
 
                         db.Teachers.Where(a => a.Username.Equals(username));
 
-                        salry.T_Username = username;
-                        salry.Date = d;
-                        salry.Salary1 = s;
-                        db.Salaries.Add(salry);
+                        salary.T_Username = username;
+                        salary.Date = d;
+                        salary.Salary1 = s;
+                        db.Salaries.Add(salary);
 
                         db.SaveChanges();
 
