@@ -16,10 +16,10 @@ namespace Management_Entity.Models
                 db.Students.Add((Student)obj);
                 db.SaveChanges();
             }
-            catch (Exception m)
+            catch (Exception ex)
             {
 
-                throw m;
+                throw ex;
             }
         }
 

@@ -283,7 +283,7 @@ namespace School_Management.Controllers
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
                 if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
                 {
-                    ViewBag.student = db.Fees.ToList();
+                    ViewBag.fees = db.Fees.ToList();
                     return View();
                 }
                 return RedirectToAction("../Home/Index");
@@ -555,7 +555,7 @@ namespace School_Management.Controllers
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
                 if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
                 {
-                    ViewBag.student = Idata.All_Teachers();
+                    ViewBag.teachers = Idata.All_Teachers();
                     return View();
                 }
                 return RedirectToAction("../Home/Index");
@@ -575,7 +575,7 @@ namespace School_Management.Controllers
                     try
                     {
 
-                        ViewBag.student = db.Salaries.ToList();
+                        ViewBag.salaries = db.Salaries.ToList();
                         return View();
                     }
                     catch (Exception ex)
