@@ -1,5 +1,5 @@
 // Stand-in: a small Entity Framework 6 provider for SQLite over Mono.Data.Sqlite, in place of the school's
-// SQL Server. It writes only the queries and inserts that the admin's jobs make; every value is a parameter.
+// SQL Server. It writes only the queries and inserts that the admin pages make; every value is a parameter.
 using System;
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
@@ -36,19 +36,19 @@ namespace Stubs.Sqlite
 
         public SqlWriter(SqliteCommand cmd) { this.cmd = cmd; }
 
-        static string Q(string name) => "\"" + name + "\"";
+        static string Quote(string name) => "\"" + name + "\"";
 
-        static string Column(DbExpression e) => Q(((DbPropertyExpression)e).Property.Name);
+        static string Column(DbExpression e) => Quote(((DbPropertyExpression)e).Property.Name);
 
         public string Write(DbCommandTree tree)
         {
             if (tree is DbQueryCommandTree q)
-                return E(q.Query);
+                return Sql(q.Query);
             var t = (DbInsertCommandTree)tree;
-            var table = Q(((DbScanExpression)t.Target.Expression).Target.Name);
+            var table = Quote(((DbScanExpression)t.Target.Expression).Target.Name);
             var set = t.SetClauses.Cast<DbSetClause>().ToList();
             var sql = "INSERT INTO " + table + "(" + string.Join(",", set.Select(c => Column(c.Property)))
-                + ") VALUES(" + string.Join(",", set.Select(c => E(c.Value))) + ")";
+                + ") VALUES(" + string.Join(",", set.Select(c => Sql(c.Value))) + ")";
             if (t.Returning is DbNewInstanceExpression r)
                 sql += "; SELECT " + string.Join(",", r.Arguments.Select(Column)) + " FROM " + table
                     + " WHERE changes()>0 AND rowid=last_insert_rowid()";
@@ -56,24 +56,24 @@ namespace Stubs.Sqlite
         }
 
         string From(DbExpressionBinding b) =>
-            (b.Expression is DbScanExpression s ? Q(s.Target.Name) : "(" + E(b.Expression) + ")") + " AS " + Q(b.VariableName);
+            (b.Expression is DbScanExpression s ? Quote(s.Target.Name) : "(" + Sql(b.Expression) + ")") + " AS " + Quote(b.VariableName);
 
-        string E(DbExpression e)
+        string Sql(DbExpression e)
         {
             switch (e)
             {
                 case DbProjectExpression p:
                     var row = (RowType)((CollectionType)p.ResultType.EdmType).TypeUsage.EdmType;
                     var args = ((DbNewInstanceExpression)p.Projection).Arguments;
-                    return "SELECT " + string.Join(",", args.Select((a, i) => E(a) + " AS " + Q(row.Properties[i].Name))) + " FROM " + From(p.Input);
+                    return "SELECT " + string.Join(",", args.Select((a, i) => Sql(a) + " AS " + Quote(row.Properties[i].Name))) + " FROM " + From(p.Input);
                 case DbFilterExpression f:
-                    return "SELECT * FROM " + From(f.Input) + " WHERE " + E(f.Predicate);
+                    return "SELECT * FROM " + From(f.Input) + " WHERE " + Sql(f.Predicate);
                 case DbLimitExpression l:
-                    return "SELECT * FROM (" + E(l.Argument) + ") LIMIT " + E(l.Limit);
+                    return "SELECT * FROM (" + Sql(l.Argument) + ") LIMIT " + Sql(l.Limit);
                 case DbPropertyExpression p:
-                    return E(p.Instance) + "." + Q(p.Property.Name);
+                    return Sql(p.Instance) + "." + Quote(p.Property.Name);
                 case DbVariableReferenceExpression v:
-                    return Q(v.VariableName);
+                    return Quote(v.VariableName);
                 case DbParameterReferenceExpression p:
                     return "@" + p.ParameterName;
                 case DbConstantExpression c:
@@ -83,15 +83,15 @@ namespace Stubs.Sqlite
                 case DbNullExpression _:
                     return "NULL";
                 case DbComparisonExpression c when c.ExpressionKind == DbExpressionKind.Equals:
-                    return "(" + E(c.Left) + " = " + E(c.Right) + ")";
+                    return "(" + Sql(c.Left) + " = " + Sql(c.Right) + ")";
                 case DbAndExpression a:
-                    return "(" + E(a.Left) + " AND " + E(a.Right) + ")";
+                    return "(" + Sql(a.Left) + " AND " + Sql(a.Right) + ")";
                 case DbOrExpression o:
-                    return "(" + E(o.Left) + " OR " + E(o.Right) + ")";
+                    return "(" + Sql(o.Left) + " OR " + Sql(o.Right) + ")";
                 case DbIsNullExpression n:
-                    return "(" + E(n.Argument) + " IS NULL)";
+                    return "(" + Sql(n.Argument) + " IS NULL)";
                 case DbFunctionExpression f when f.Function.FullName == "Edm.Month":
-                    return "CAST(strftime('%m'," + E(f.Arguments[0]) + ") AS INTEGER)";
+                    return "CAST(strftime('%m'," + Sql(f.Arguments[0]) + ") AS INTEGER)";
             }
             throw new NotSupportedException(e.ExpressionKind.ToString());
         }
