@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using System.Web.Configuration;
 using System.Web.Mvc;
 
 
@@ -13,6 +14,8 @@ namespace School_Management.Controllers
     {
         public IStudentData<Student> Idata;
         Management_Entity.Models.StudentsEntities17 db = new Management_Entity.Models.StudentsEntities17();
+        readonly string AdminUsername = WebConfigurationManager.AppSettings["AdminUsername"];
+        readonly string AdminPassword = WebConfigurationManager.AppSettings["AdminPassword"];
         public AdminController(IStudentData<Student> StudentData) {
             this.Idata = StudentData;
                 }
@@ -61,7 +64,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -83,7 +86,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     Management_Entity.Models.Student std = new Management_Entity.Models.Student();
                     std.Username = Request["Username"];
@@ -119,7 +122,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -138,7 +141,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -158,7 +161,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -176,7 +179,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     try
                     {
@@ -225,7 +228,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     string username = Request["Username"];
                     string month = Request["Month"];
@@ -247,7 +250,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -263,7 +266,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                   
                     ViewBag.student= Idata.All_Std();
@@ -281,7 +284,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     ViewBag.fees = db.Fees.ToList();
                     return View();
@@ -300,7 +303,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -326,7 +329,7 @@ namespace School_Management.Controllers
                     if (Session["User"] != null)
                     {
                         Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                        if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                        if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                         {
                             return View(list);
 
@@ -355,7 +358,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -374,7 +377,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -403,7 +406,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     
                     Idata.ADD_Teacher(teacher);
@@ -426,7 +429,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -445,7 +448,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     try
                     {
@@ -495,7 +498,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     
                     return View();
@@ -514,7 +517,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     string username = Request["Username"];
                     string month = Request["Month"];
@@ -553,7 +556,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     ViewBag.teachers = Idata.All_Teachers();
                     return View();
@@ -570,7 +573,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     try
                     {
@@ -604,7 +607,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -621,7 +624,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -639,7 +642,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     return View();
                 }
@@ -656,7 +659,7 @@ namespace School_Management.Controllers
             if (Session["User"] != null)
             {
                 Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
-                if (user.Username.Equals("Galdaren") && user.password.Equals("ADMIN_PASSWORD"))
+                if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                 {
                     string username = Request["Username"];
                     string date = Request["datepicker"];
