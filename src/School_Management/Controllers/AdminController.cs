@@ -317,20 +317,17 @@ namespace School_Management.Controllers
         }
         public ActionResult View_Attendence()
         {
-            
-                string username = Request["Username"];
-                string date = Request["datepicker"];
-                DateTime d = Convert.ToDateTime(date);
-
-
                 try
                 {
-                    var list = db.Attendences.Where(x => x.Date == d || x.Std_username == username).ToList();
                     if (Session["User"] != null)
                     {
                         Management_Entity.Models.Admin user = Session["User"] as Management_Entity.Models.Admin;
                         if (user.Username.Equals(AdminUsername) && user.password.Equals(AdminPassword))
                         {
+                            string username = Request["Username"];
+                            string date = Request["datepicker"];
+                            DateTime d = Convert.ToDateTime(date);
+                            var list = db.Attendences.Where(x => x.Date == d || x.Std_username == username).ToList();
                             return View(list);
 
 
@@ -686,5 +683,13 @@ namespace School_Management.Controllers
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                db.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }
