@@ -80,10 +80,11 @@ public class AdminTests
     }
 
     [Theory]
-    [InlineData("Add_Fee", "View_Fee", "View_All_Std")]
-    [InlineData("Save_Salary", "Salary_View", "View_All_Salaries")]
-    public async Task PaymentsComeBackByMonthAndAll(string save, string month, string all)
+    [InlineData("Students", "Add_Fee", "View_Fee", "View_All_Std")]
+    [InlineData("Teachers", "Save_Salary", "Salary_View", "View_All_Salaries")]
+    public async Task PaymentsComeBackByMonthAndAll(string table, string save, string month, string all)
     {
+        Sql($".param set @u {Run}\nINSERT INTO {table}(Username) VALUES(@u);\n");
         await SignIn();
         await Post("Admin/" + save, "Username", Run, "rb", "Paid", "datepicker", "2026-03-05");
         await Post("Admin/" + save, "Username", Run, "rb", "Unpaid", "datepicker", "2026-04-05");

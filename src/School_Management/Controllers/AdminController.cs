@@ -189,7 +189,11 @@ namespace School_Management.Controllers
                         string date = Request["datepicker"];
                         DateTime d = Convert.ToDateTime(date);
                     
-                        db.Students.Where(a => a.Username.Equals(username));
+                        if (db.Students.Where(a => a.Username.Equals(username)).ToList().Count == 0)
+                        {
+                            ViewBag.Message = "No student has this user name";
+                            return View("Add_Stdfee");
+                        }
 
                         fee.Student_Username = username;
                         fee.Date = d;
@@ -458,7 +462,11 @@ namespace School_Management.Controllers
                         DateTime d = Convert.ToDateTime(date);
 
 
-                        db.Teachers.Where(a => a.Username.Equals(username));
+                        if (db.Teachers.Where(a => a.Username.Equals(username)).ToList().Count == 0)
+                        {
+                            ViewBag.Message = "No teacher has this user name";
+                            return View("Add_Salary");
+                        }
 
                         salary.T_Username = username;
                         salary.Date = d;
